@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class ChasedPlaneAI : MonoBehaviour {
+	public int health = 100;
+}

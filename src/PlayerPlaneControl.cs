@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class PlayerPlaneControl : MonoBehaviour {
+	public int health = 1000;
+}
