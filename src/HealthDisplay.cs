@@ -87,8 +87,8 @@ public class HealthDisplay : MonoBehaviour {
 				// Invoke uses scaled time, so at timeScale 0.1 this is about ten real seconds.
 				Invoke("DisableVictoryText",1);
 				recordLeaderBoard = true;
-				// The unlock count never goes past 7.
-				if(PlayerPrefs.GetInt("_unlocked_levels")<7)
+				// Only the first win of a level unlocks one more; the unlock count never goes past 7.
+				if(PlayerPrefs.GetInt("_unlocked_levels")<7 && PlayerPrefs.GetInt("_unlocked_levels")<Application.loadedLevel)
 					PlayerPrefs.SetInt("_unlocked_levels",PlayerPrefs.GetInt("_unlocked_levels")+1);
 				displayRestart = true;
 				Time.timeScale = 0.1f;

@@ -49,8 +49,10 @@ public class RevMobIntegrationJS : MonoBehaviour {
 	}
 	
 	public void ShowLink () {
-		adlink = revmob.CreateAdLink();
-		adlink.Open();
+		if(revmob != null) {
+			adlink = revmob.CreateAdLink();
+			adlink.Open();
+		}
 	}
 
 	/// <summary>

@@ -73,7 +73,6 @@ public class JobTests {
 		Assert.Equal(new[] {"campaign"}, Requests);
 		Assert.True(hud.victory.enabled);
 		Assert.Equal(1000, hud.transform.position.x);
-		Assert.Equal(1, PlayerPrefs.GetInt("_unlocked_levels"));
 		Assert.Equal(0.1f, Time.timeScale);
 		// 1 s of scaled time is 10 real seconds at timeScale 0.1.
 		Time.Advance(9.5f);
@@ -84,8 +83,11 @@ public class JobTests {
 		Frame(NextLevel);
 		Assert.Equal(2, Application.loadedLevel);
 
-		PlayerPrefs.SetInt("_unlocked_levels", 7);
+		// Winning level 1 again unlocks nothing more.
 		Victory(1);
+		Assert.Equal(1, PlayerPrefs.GetInt("_unlocked_levels"));
+		PlayerPrefs.SetInt("_unlocked_levels", 7);
+		Victory(8);
 		Assert.Equal(7, PlayerPrefs.GetInt("_unlocked_levels"));
 	}
 
