@@ -41,13 +41,11 @@ public class MainMenuSystemJS : UnityEngine.MonoBehaviour {
     }
 
     public virtual void LevelSelect() {
-        int hiddenX = 1000;
         UnityEngine.Vector3 position = this.transform.position;
-        position.x = (float) hiddenX;
+        position.x = 1000;
         this.transform.position = position;
-        int shownX = 0;
         UnityEngine.Vector3 guiPosition = this.levelSelectGUI.position;
-        guiPosition.x = (float) shownX;
+        guiPosition.x = 0;
         this.levelSelectGUI.position = guiPosition;
     }
 
