@@ -28,14 +28,10 @@ public class HealthDisplay : MonoBehaviour {
 		{
 			// Centers the bar on the jet's screen x and puts it 10 px above it, e.g. jet at x=400
 			// with a 100 px bar gives x=350.
-			float insetX = (Camera.main.WorldToScreenPoint(chasedJetPos.position).x - healthBarChasedJet.pixelInset.width/2.0f);
 			// Rect is a struct, so it must be copied, changed and assigned back.
 			Rect inset = healthBarChasedJet.pixelInset;
-			inset.x = insetX;
-			healthBarChasedJet.pixelInset = inset;
-			float insetY = (Camera.main.WorldToScreenPoint(chasedJetPos.position).y + 10.0f);
-			inset = healthBarChasedJet.pixelInset;
-			inset.y = insetY;
+			inset.x = (Camera.main.WorldToScreenPoint(chasedJetPos.position).x - healthBarChasedJet.pixelInset.width/2.0f);
+			inset.y = (Camera.main.WorldToScreenPoint(chasedJetPos.position).y + 10.0f);
 			healthBarChasedJet.pixelInset = inset;
 		}
 	}
