@@ -54,8 +54,6 @@ public class HealthDisplay : MonoBehaviour {
 			{
 				Color playerColor = healthBarPlayer.color;
 				playerColor.g = (player.health/1000.0f);
-				healthBarPlayer.color = playerColor;
-				playerColor = healthBarPlayer.color;
 				playerColor.b = (player.health/1000.0f);
 				healthBarPlayer.color = playerColor;
 				Rect playerInset = healthBarPlayer.pixelInset;
@@ -65,8 +63,6 @@ public class HealthDisplay : MonoBehaviour {
 			
 				Color chasedColor = healthBarChasedJet.color;
 				chasedColor.g = (chasedJet.health/100.0f);
-				healthBarChasedJet.color = chasedColor;
-				chasedColor = healthBarChasedJet.color;
 				chasedColor.b = (chasedJet.health/100.0f);
 				healthBarChasedJet.color = chasedColor;
 				Rect chasedInset = healthBarChasedJet.pixelInset;
